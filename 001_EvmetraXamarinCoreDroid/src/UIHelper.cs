@@ -1,0 +1,177 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+using Android.Views.InputMethods;
+using Android.Widget;
+using System.Threading.Tasks;
+
+namespace Evmetra.Xamarin.Core.Droid
+{
+    public static class UIHelper
+    {
+        /// <summary>
+        /// Only one progress dialog is tracked; a second ShowProgress replaces the reference, and
+        /// CloseProgress can no longer close the first dialog.
+        /// </summary>
+        private static ProgressDialog progress = null;
+
+        /// <summary>
+        /// Shared by all confirm dialogs, so opening a second confirm before the first is answered
+        /// redirects the first one's buttons to the new task.
+        /// </summary>
+        private static TaskCompletionSource<bool> confirmTask;
+
+        public static void ShowAlert(this Context context, string title, string message, string dismissButtonText = "OK")
+        {
+            CreateAlert(context, title, message, dismissButtonText);
+        }
+
+        public static Task ShowAlertAndWait(this Context context, string title, string message, string dismissButtonText = "OK")
+        {
+            var task = new TaskCompletionSource<bool>();
+            // The task completes only when the button is pressed; the dialog cannot be cancelled,
+            // so no other path finishes it.
+            CreateAlert(context, title, message, dismissButtonText, () => task.SetResult(true));
+            return task.Task;
+        }
+
+        private static void CreateAlert(this Context context, string title, string message, string dismissButtonText, System.Action action = null)
+        {
+            AlertDialog alert;
+
+            AlertDialog.Builder builder = new AlertDialog.Builder(context);
+            builder.SetCancelable(false);
+            // Set to null first so the click lambda can capture it; it is assigned by Create
+            // before any click can happen.
+            alert = null;
+            builder.SetPositiveButton(dismissButtonText, (sender, e) =>
+            {
+                alert.Dismiss();
+                if (action != null)
+                    action();
+            });
+            alert = builder.Create();
+            alert.SetMessage(message);
+            alert.SetTitle(title);
+            alert.Show();
+        }
+
+        public static Task<bool> ShowConfirm(this Context context, string title, string message, string okButtonText = "OK", string cancelButtonText = "Cancel")
+        {
+            AlertDialog alertConfirm = null;
+            confirmTask = new TaskCompletionSource<bool>();
+            AlertDialog.Builder builder = new AlertDialog.Builder(context);
+            builder.SetCancelable(false);
+            builder.SetPositiveButton(okButtonText, (sender, e) =>
+            {
+                // Completed before dismissing so the awaiting caller gets the answer, then
+                // replaced by a fresh task for the next confirm.
+                confirmTask.TrySetResult(true);
+                alertConfirm.Dismiss();
+                confirmTask = new TaskCompletionSource<bool>();
+            });
+            builder.SetNegativeButton(cancelButtonText, (sender, e) =>
+            {
+                confirmTask.TrySetResult(false);
+                alertConfirm.Dismiss();
+                confirmTask = new TaskCompletionSource<bool>();
+            });
+            alertConfirm = builder.Create();
+            alertConfirm.SetMessage(message);
+            alertConfirm.SetTitle(title);
+            alertConfirm.Show();
+            return confirmTask.Task;
+        }
+
+        /// <summary>
+        /// 開啟讀取動畫
+        /// </summary>
+        /// <param name="context"></param>
+        /// <param name="message">讀取時顯示的標題</param>
+        /// <returns></returns>
+        public static ProgressDialog ShowProgress(this Context context, string message)
+        {
+            // Each call creates a new dialog and overwrites the static reference.
+            progress = new ProgressDialog(context);
+            progress.SetCancelable(false);
+            progress.SetCanceledOnTouchOutside(false);
+            progress.SetMessage(message);
+            progress.Show();
+            return progress;
+        }
+
+        /// <summary>
+        /// 關閉讀取動畫
+        /// </summary>
+        /// <param name="context"></param>
+        public static void CloseProgress(this Context context)
+        {
+            if (progress != null && progress.IsShowing)
+            {
+                // Cancel also dismisses the dialog; a dialog that is not showing is left alone.
+                progress.Cancel();
+            }
+        }
+
+        /// <summary>
+        /// Toast 3.5秒
+        /// </summary>
+        /// <param name="context"></param>
+        /// <param name="message"></param>
+        public static void ShowToast(this Context context, string message)
+        {
+            // Long lasts roughly 3.5 seconds on stock Android.
+            Toast toast = Toast.MakeText(context, message, ToastLength.Long);
+            toast.Show();
+        }
+
+        /// <summary>
+        /// 按下除了 EditText 的地方將鍵盤收起
+        /// </summary>
+        /// <param name="context"></param>
+        public static void SetAutoKeyboardDismiss(this Activity context)
+        {
+            // Fires on every touch of the root view, but acts only on finger-up.
+            context.Window.DecorView.RootView.Touch += (sender, e) =>
+            {
+                if (e.Event.Action == MotionEventActions.Up)
+                {
+                    InputMethodManager imm = (InputMethodManager)context.GetSystemService(Context.InputMethodService);
+                    // A null token when no EditText has focus makes the hide request do nothing.
+                    IBinder token = FinEditTextFocus(sender as ViewGroup);
+                    imm.HideSoftInputFromWindow(token, HideSoftInputFlags.None);
+                }
+            };
+        }
+
+        /// <summary>
+        /// Depth-first search that returns the window token of the first focused EditText, or null.
+        /// </summary>
+        private static IBinder FinEditTextFocus(ViewGroup view)
+        {
+            int len = view.ChildCount;
+            IBinder token = null;
+            for (int idx = 0; idx < len; idx++)
+            {
+                View child = view.GetChildAt(idx);
+                if (child is EditText && child.IsFocused)
+                {
+                    token = child.WindowToken;
+                    break;
+                }
+                // Only recurses into groups that have children; the search stops at the first
+                // match.
+                if (child is ViewGroup && ((ViewGroup)child).ChildCount > 0)
+                {
+                    token = FinEditTextFocus(child as ViewGroup);
+                    if (token != null)
+                    {
+                        break;
+                    }
+                }
+            }
+            return token;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace melnetra.xamarin.DataAccesses {
+    /// <summary>
+    /// Holds the service root and timeout, both fixed at construction.
+    /// </summary>
+    public abstract class RepositoryBase
+    {
+        /// <summary>
+        /// apiUrl should not end with "/", since callers add one.
+        /// </summary>
+        public RepositoryBase(string apiUrl, int timeOut)
+        {
+            ApiUrl = apiUrl;
+            TimeOut = timeOut;
+        }
+
+        protected string ApiUrl { get; private set; }
+        protected int TimeOut { get; private set; }
+    }
+}
