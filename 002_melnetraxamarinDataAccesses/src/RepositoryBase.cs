@@ -5,11 +5,11 @@ namespace melnetra.xamarin.DataAccesses {
     public abstract class RepositoryBase
     {
         /// <summary>
-        /// apiUrl should not end with "/", since callers add one.
+        /// A trailing "/" of apiUrl is dropped, since callers add one.
         /// </summary>
         public RepositoryBase(string apiUrl, int timeOut)
         {
-            ApiUrl = apiUrl;
+            ApiUrl = apiUrl.TrimEnd('/');
             TimeOut = timeOut;
         }
 

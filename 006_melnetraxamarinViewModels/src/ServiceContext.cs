@@ -42,7 +42,7 @@ namespace melnetra.xamarin.ViewModels
                     // The "as" cast yields null if the registration returns another type, and the
                     // null check then retries the resolve on the next access.
                     loginService = UnityContainer.Current.Resolve(typeof(LoginService),
-                        "LoginService", new Microsoft.Practices.Unity.ParameterOverride("content", ServiceContent)) as LoginService;
+                        "LoginService", new Unity.Resolution.ParameterOverride("content", ServiceContent)) as LoginService;
                 }
 
                 return loginService;
@@ -56,7 +56,7 @@ namespace melnetra.xamarin.ViewModels
                 if (flowDataListService == null)
                 {
                     flowDataListService = UnityContainer.Current.Resolve(typeof(FlowDataListService),
-                        "FlowDataListService", new Microsoft.Practices.Unity.ParameterOverride("content", ServiceContent)) as FlowDataListService;
+                        "FlowDataListService", new Unity.Resolution.ParameterOverride("content", ServiceContent)) as FlowDataListService;
                 }
 
                 return flowDataListService;
@@ -70,7 +70,7 @@ namespace melnetra.xamarin.ViewModels
                 if (flowContentService == null)
                 {
                     flowContentService = UnityContainer.Current.Resolve(typeof(FlowContentService),
-                        "FlowContentService", new Microsoft.Practices.Unity.ParameterOverride("content", ServiceContent)) as FlowContentService;
+                        "FlowContentService", new Unity.Resolution.ParameterOverride("content", ServiceContent)) as FlowContentService;
                 }
 
                 return flowContentService;
@@ -84,7 +84,7 @@ namespace melnetra.xamarin.ViewModels
                 if (flowSignProgressService == null)
                 {
                     flowSignProgressService = UnityContainer.Current.Resolve(typeof(FlowSignProgressService),
-                        "FlowSignProgressService", new Microsoft.Practices.Unity.ParameterOverride("content", ServiceContent)) as FlowSignProgressService;
+                        "FlowSignProgressService", new Unity.Resolution.ParameterOverride("content", ServiceContent)) as FlowSignProgressService;
                 }
 
                 return flowSignProgressService;
@@ -98,7 +98,7 @@ namespace melnetra.xamarin.ViewModels
                 if (formSubmitService == null)
                 {
                     formSubmitService = UnityContainer.Current.Resolve(typeof(FormSubmitService),
-                        "FormSubmitService", new Microsoft.Practices.Unity.ParameterOverride("content", ServiceContent)) as FormSubmitService;
+                        "FormSubmitService", new Unity.Resolution.ParameterOverride("content", ServiceContent)) as FormSubmitService;
                 }
                 
                 return formSubmitService;
@@ -112,7 +112,7 @@ namespace melnetra.xamarin.ViewModels
                 if (registryDeviceService == null)
                 {
                     registryDeviceService = UnityContainer.Current.Resolve(typeof(RegistryDeviceService),
-                        "RegistryDeviceService", new Microsoft.Practices.Unity.ParameterOverride("content", ServiceContent)) as RegistryDeviceService;
+                        "RegistryDeviceService", new Unity.Resolution.ParameterOverride("content", ServiceContent)) as RegistryDeviceService;
                 }
 
                 return registryDeviceService;
@@ -126,7 +126,7 @@ namespace melnetra.xamarin.ViewModels
                 if (recordActionService == null)
                 {
                     recordActionService = UnityContainer.Current.Resolve(typeof(RecordActionService),
-                        "RecordActionService", new Microsoft.Practices.Unity.ParameterOverride("content", ServiceContent)) as RecordActionService;
+                        "RecordActionService", new Unity.Resolution.ParameterOverride("content", ServiceContent)) as RecordActionService;
                 }
 
                 return recordActionService;
@@ -140,7 +140,7 @@ namespace melnetra.xamarin.ViewModels
                 if (badgeCountService == null)
                 {
                     badgeCountService = UnityContainer.Current.Resolve(typeof(BadgeCountService),
-                        "BadgeCountService", new Microsoft.Practices.Unity.ParameterOverride("content", ServiceContent)) as BadgeCountService;
+                        "BadgeCountService", new Unity.Resolution.ParameterOverride("content", ServiceContent)) as BadgeCountService;
                 }
 
                 return badgeCountService;
@@ -154,7 +154,7 @@ namespace melnetra.xamarin.ViewModels
                 if (notificationReadService == null)
                 {
                     notificationReadService = UnityContainer.Current.Resolve(typeof(NotificationReadService),
-                        "NotificationReadService", new Microsoft.Practices.Unity.ParameterOverride("content", ServiceContent)) as NotificationReadService;
+                        "NotificationReadService", new Unity.Resolution.ParameterOverride("content", ServiceContent)) as NotificationReadService;
                 }
 
                 return notificationReadService;

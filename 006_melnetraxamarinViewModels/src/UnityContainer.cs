@@ -1,4 +1,5 @@
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
 using melnetra.xamarin.DataAccesses;
 using melnetra.xamarin.Interfaces.Repositories;
 using melnetra.xamarin.DataAccesses.Repository;
@@ -16,7 +17,7 @@ namespace melnetra.xamarin.ViewModels
             WebApiUrl = webApiUrl;
             TimeOut = timeOut;
 
-            Current = new Microsoft.Practices.Unity.UnityContainer();
+            Current = new Unity.UnityContainer();
             // RegisterType without a lifetime manager gives a new repository instance on each
             // resolve. The injected constructor values are fixed here, so later changes to
             // WebApiUrl or TimeOut do not reach the repositories.
@@ -40,7 +41,7 @@ namespace melnetra.xamarin.ViewModels
                 new InjectionConstructor(WebApiUrl, TimeOut));
         }
 
-        public Microsoft.Practices.Unity.UnityContainer Current { get; private set; }
+        public IUnityContainer Current { get; private set; }
         public string WebApiUrl { get; set; }
         public int TimeOut { get; set; }
     }

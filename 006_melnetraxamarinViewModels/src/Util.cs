@@ -41,7 +41,7 @@ namespace melnetra.xamarin.ViewModels
 
         public static class Content
         {
-            public const string Url = "https://mobileapp.example/App/api/";
+            public static readonly string Url = Environment.GetEnvironmentVariable("MELNETRA_API_URL") ?? "https://mobileapp.example/App/api/";
 
             public const string UrlNotes = "http://mflow.example:8080/_NotesMobile/Replier.aspx";
 

@@ -29,7 +29,7 @@ namespace melnetra.xamarin.Droid.Access
         /// Endpoint for every Download call; the db host, user and password below are sent as
         /// parameters to each service method.
         /// </summary>
-        public static string url = "https://langservice.example/SqlService/ServiceLanguage.asmx"; // 主機 域名
+        public static string url = System.Environment.GetEnvironmentVariable("MELNETRA_LANGUAGE_URL") ?? "https://langservice.example/SqlService/ServiceLanguage.asmx"; // 主機 域名
         public static string dbHost = "172.17.3.106"; // SQL 主機名稱
         public static string dbUser = "MIS"; // SQL 帳號
         public static string dbPwd = "YOUR_DB_PASSWORD"; // SQL 密碼
