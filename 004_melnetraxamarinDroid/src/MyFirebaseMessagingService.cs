@@ -72,7 +72,7 @@ namespace melnetra.xamarin.Droid
                 intent.PutExtra(key, data[key]);
             }
 
-            var pendingIntent = PendingIntent.GetActivity(this, notifyId, new Intent(), 0);
+            var pendingIntent = PendingIntent.GetActivity(this, notifyId, intent, 0);
 
             var actionParam = intent.GetStringExtra("service");
 
