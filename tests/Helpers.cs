@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using Evmetra.Xamarin.Core;
 
 namespace melnetra.Tests
@@ -37,6 +38,7 @@ namespace melnetra.Tests
     {
         public static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
         public readonly int Port = FreePort();
+        public readonly System.Collections.Concurrent.ConcurrentQueue<string> Log = new System.Collections.Concurrent.ConcurrentQueue<string>();
         Process process;
 
         public string ApiUrl => $"http://127.0.0.1:{Port}/App/api/";
@@ -53,11 +55,11 @@ namespace melnetra.Tests
             File.WriteAllText(path, edit == null ? seed : edit(seed));
             process = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(Dir, "Server.exe")}\" {Port} \"{path}\"")
             {
-                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
+                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, StandardOutputEncoding = new UTF8Encoding(false)
             });
             var output = process.StandardOutput;
             output.ReadLine();
-            System.Threading.Tasks.Task.Run(() => output.ReadToEnd());
+            System.Threading.Tasks.Task.Run(() => { string line; while ((line = output.ReadLine()) != null) Log.Enqueue(line); });
             return this;
         }
 
@@ -78,6 +80,62 @@ namespace melnetra.Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             return port;
+        }
+    }
+}
+
+namespace melnetra.Tests
+{
+    /// <summary>
+    /// The app on the device stand-in (stubs/Device), started the README's way against a server.
+    /// </summary>
+    class AppDevice : IDisposable
+    {
+        static readonly DirectoryInfo bin = new DirectoryInfo(BackEnd.Dir.TrimEnd('/'));
+        static readonly string root = bin.Parent.Parent.Parent.Parent.FullName;
+        static readonly string output = Path.Combine("bin", bin.Parent.Name, bin.Name);
+        readonly Process process;
+        readonly StreamWriter input;
+
+        public readonly string DataDir;
+        public string Screen { get; private set; }
+
+        public AppDevice(BackEnd server, string dataDir = null)
+        {
+            DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid().ToString("N"));
+            var start = new ProcessStartInfo("mono", $"\"{Path.Combine(root, "stubs", "Device", output, "Device.exe")}\" \"{Path.Combine(root, "004_melnetraxamarinDroid", output, "melnetra.xamarin.Droid.dll")}\" \"{DataDir}\"")
+            {
+                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, StandardOutputEncoding = new UTF8Encoding(false)
+            };
+            start.EnvironmentVariables["MELNETRA_API_URL"] = server.ApiUrl;
+            start.EnvironmentVariables["MELNETRA_LANGUAGE_URL"] = server.LanguageUrl;
+            process = Process.Start(start);
+            input = new StreamWriter(process.StandardInput.BaseStream, new UTF8Encoding(false)) { AutoFlush = true };
+            Screen = Read();
+        }
+
+        /// <summary>
+        /// One command; returns the screen that the device prints once the app is idle.
+        /// </summary>
+        public string Do(string command)
+        {
+            input.WriteLine(command);
+            return Screen = Read();
+        }
+
+        string Read()
+        {
+            var screen = new StringBuilder();
+            string line;
+            while ((line = process.StandardOutput.ReadLine()) != null && line != "--")
+                screen.AppendLine(line);
+            return screen.ToString();
+        }
+
+        public void Dispose()
+        {
+            try { input.WriteLine("quit"); } catch (IOException) { }
+            if (!process.WaitForExit(10000)) process.Kill();
         }
     }
 }

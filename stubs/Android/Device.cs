@@ -316,7 +316,8 @@ namespace Android.StandIn
 
         public static void Page(int page)
         {
-            var pager = Visible(Top.Window.DecorView).OfType<ViewPager>().First();
+            var pager = Top == null ? null : Visible(Top.Window.DecorView).OfType<ViewPager>().FirstOrDefault();
+            if (pager == null) throw new InvalidOperationException("no pager on the screen");
             if (page < 0 || page >= pager.ChildCount) throw new InvalidOperationException($"no page {page}");
             pager.CurrentItem = page;
         }
@@ -418,7 +419,7 @@ namespace Android.StandIn
                 {
                     if (dialog is ProgressDialog) { s.AppendLine("progress: " + dialog.Message); continue; }
                     var alert = dialog as AlertDialog;
-                    s.AppendLine($"dialog: {dialog.Title} | {dialog.Message}");
+                    s.AppendLine($"dialog: {dialog.Title} | {dialog.Message?.Replace("\n", "\\n")}");
                     if (alert?.Items != null)
                         s.AppendLine("  items: " + string.Join(" | ", alert.Items.Select((t, i) => (i == alert.Checked ? "(*) " : "( ) ") + t)));
                     if (alert != null)
