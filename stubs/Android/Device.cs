@@ -58,7 +58,7 @@ namespace Android.StandIn
         {
             app = appAssembly;
             DataDir = dataDir;
-            AppDir = Path.GetDirectoryName(appAssembly.Location);
+            AppDir = Path.GetDirectoryName(new System.Uri(appAssembly.CodeBase).LocalPath);
             uiThread = Thread.CurrentThread;
             SynchronizationContext.SetSynchronizationContext(new LooperContext());
             var designer = appAssembly.GetCustomAttribute<Runtime.ResourceDesignerAttribute>();
