@@ -11,9 +11,7 @@ namespace melnetra.Tests
         static AppDevice SignedIn(BackEnd server)
         {
             var device = new AppDevice(server);
-            device.Do("type txtAcc alice");
-            device.Do("type txtPwd alice123");
-            device.Do("tap btnLogin");
+            device.SignIn("alice", "alice123");
             return device;
         }
 

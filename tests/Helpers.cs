@@ -123,6 +123,13 @@ namespace melnetra.Tests
             return Screen = Read();
         }
 
+        public string SignIn(string account, string pwd)
+        {
+            Do("type txtAcc " + account);
+            Do("type txtPwd " + pwd);
+            return Do("tap btnLogin");
+        }
+
         string Read()
         {
             var screen = new StringBuilder();

@@ -9,13 +9,6 @@ namespace melnetra.Tests
     /// </summary>
     public class MenuTests
     {
-        static string SignIn(AppDevice device, string account, string pwd)
-        {
-            device.Do("type txtAcc " + account);
-            device.Do("type txtPwd " + pwd);
-            return device.Do("tap btnLogin");
-        }
-
         [Fact]
         public void The_menu_registers_the_device_logs_the_sign_in_and_shows_the_other_systems_tab_only_with_the_power()
         {
@@ -23,7 +16,7 @@ namespace melnetra.Tests
             {
                 using (var device = new AppDevice(server))
                 {
-                    string menu = SignIn(device, "alice", "alice123");
+                    string menu = device.SignIn("alice", "alice123");
                     Assert.Contains("tabs TabLayout [*待簽核 ic_setting] [其他系統 ic_ani]", menu);
                     Assert.Contains("viewpager ViewPager page 1/2", menu);
                 }
@@ -31,7 +24,7 @@ namespace melnetra.Tests
                 Assert.Contains(server.Log, l => l.Contains("log alice Android 登入"));
                 using (var device = new AppDevice(server))
                 {
-                    string menu = SignIn(device, "bob", "bob123");
+                    string menu = device.SignIn("bob", "bob123");
                     Assert.Contains("viewpager ViewPager page 1/1", menu);
                     Assert.DoesNotContain("[", menu.Split('\n').First(l => l.Contains("TabLayout")));
                 }
@@ -44,7 +37,7 @@ namespace melnetra.Tests
             using (var server = new BackEnd().Start())
             using (var device = new AppDevice(server))
             {
-                SignIn(device, "alice", "alice123");
+                device.SignIn("alice", "alice123");
                 string grid = device.Do("page 1");
                 Assert.Equal(7, Regex.Matches(grid, "lblMenuTitle").Count);
                 Assert.Contains("[1] imgMenuIcon ImageView image=s02; lblMenuTitle TextView \"備品領用系統\"; msgBadgeOther TextView \"1\"", grid);
@@ -73,7 +66,7 @@ namespace melnetra.Tests
             using (var device = new AppDevice(server))
             {
                 device.Do("token tok-NEW-2");
-                SignIn(device, "alice", "alice123");
+                device.SignIn("alice", "alice123");
                 Assert.Contains(server.Log, l => l.Contains("device alice token=tok-NEW-2 "));
 
                 Assert.Contains("activity: (none", device.Do("back"));

@@ -10,13 +10,6 @@ namespace melnetra.Tests
     /// </summary>
     public class SignInTests
     {
-        static string SignIn(AppDevice device, string account, string pwd)
-        {
-            device.Do("type txtAcc " + account);
-            device.Do("type txtPwd " + pwd);
-            return device.Do("tap btnLogin");
-        }
-
         [Fact]
         public void Sign_in_reaches_the_menu_and_each_failure_has_its_own_message()
         {
@@ -25,15 +18,15 @@ namespace melnetra.Tests
             {
                 Assert.Contains("dialog: 提示 | 請輸入帳號\\n請輸入pw", device.Do("tap btnLogin"));
                 device.Do("button OK");
-                Assert.Contains("dialog: 提示 | 帳號錯誤", SignIn(device, "mallory", "alice123"));
+                Assert.Contains("dialog: 提示 | 帳號錯誤", device.SignIn("mallory", "alice123"));
                 device.Do("button OK");
-                Assert.Contains("dialog: 提示 | 密碼錯誤", SignIn(device, "alice", "nope"));
+                Assert.Contains("dialog: 提示 | 密碼錯誤", device.SignIn("alice", "nope"));
                 device.Do("button OK");
                 device.Do("network off");
-                Assert.Contains("dialog: 提示 | 沒有網路", SignIn(device, "alice", "alice123"));
+                Assert.Contains("dialog: 提示 | 沒有網路", device.SignIn("alice", "alice123"));
                 device.Do("button OK");
                 device.Do("network wifi");
-                Assert.Contains("activity: MenuActivity", SignIn(device, "alice", "alice123"));
+                Assert.Contains("activity: MenuActivity", device.SignIn("alice", "alice123"));
             }
         }
 
@@ -43,7 +36,7 @@ namespace melnetra.Tests
             using (var server = new BackEnd().Start(seed => seed.Replace("\"AppVersion\": \"1.3.2\"", "\"AppVersion\": \"1.4.0\"")))
             using (var device = new AppDevice(server))
             {
-                Assert.Contains("dialog: 提示 | TYGAPP已有新版本，請更新後再登入!", SignIn(device, "alice", "alice123"));
+                Assert.Contains("dialog: 提示 | TYGAPP已有新版本，請更新後再登入!", device.SignIn("alice", "alice123"));
                 device.Do("button OK");
                 server.Stop();
                 string screen = device.Do("tap btnLogin");
@@ -63,7 +56,7 @@ namespace melnetra.Tests
                 {
                     data = device.DataDir;
                     device.Do("tap chkRemember");
-                    Assert.Contains("activity: MenuActivity", SignIn(device, "alice", "alice123"));
+                    Assert.Contains("activity: MenuActivity", device.SignIn("alice", "alice123"));
                 }
                 string prefs = File.ReadAllText(Path.Combine(data, "shared_prefs", "melnetra.xamarin.droid_preferences.xml"));
                 Assert.Contains("<boolean name=\"Remember\" value=\"true\" />", prefs);
@@ -106,7 +99,7 @@ namespace melnetra.Tests
             using (var server = new BackEnd().Start())
             using (var device = new AppDevice(server))
             {
-                Assert.Contains("activity: MenuActivity", SignIn(device, "alice", "alice123"));
+                Assert.Contains("activity: MenuActivity", device.SignIn("alice", "alice123"));
                 // A sign-in elsewhere gives the account a new token.
                 new WebClient { Encoding = Encoding.UTF8 }.UploadString(server.ApiUrl + "Auth/ValidateUser", "{\"Account\":\"alice\",\"Pwd\":\"alice123\",\"AppVersion\":\"1.3.2\"}");
                 Assert.Contains("dialog: 提示 | 時效過期，請重新登入", device.Do("item listView 0"));

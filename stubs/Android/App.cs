@@ -179,8 +179,7 @@ namespace Android.App
 
     public class NotificationChannel : Java.Lang.Object
     {
-        public NotificationChannel(string id, string name, NotificationImportance importance) { Name = name; }
-        internal string Name;
+        public NotificationChannel(string id, string name, NotificationImportance importance) { }
         public string Description { get; set; }
     }
 
@@ -194,7 +193,7 @@ namespace Android.App
     public class NotificationManager : Java.Lang.Object
     {
         public void CancelAll() { lock (Device.Gate) Device.Notifications.Clear(); }
-        public void CreateNotificationChannel(NotificationChannel channel) { lock (Device.Gate) Device.Channels.Add(channel.Name); }
+        public void CreateNotificationChannel(NotificationChannel channel) { }
     }
 
     public enum PendingIntentFlags { None = 0 }

@@ -27,7 +27,6 @@ namespace Android.StandIn
         internal static readonly List<Activity> Activities = new List<Activity>();
         internal static readonly List<Dialog> Dialogs = new List<Dialog>();
         internal static readonly List<string> Toasts = new List<string>();
-        internal static readonly List<string> Channels = new List<string>();
         internal static readonly SortedDictionary<int, Notification> Notifications = new SortedDictionary<int, Notification>();
         internal static readonly List<string> Crashes = new List<string>();
         internal static int? Badge;
@@ -48,7 +47,6 @@ namespace Android.StandIn
         public static string VersionName { get; private set; }
         public static ConnectivityType? Network { get; private set; } = ConnectivityType.Wifi;
         public static string Token { get; set; } = "device-token-0001";
-        public static bool Closed => Activities.Count == 0;
 
         /// <summary>
         /// Loads the app's resources and manifest, creates its [Application] class and launches

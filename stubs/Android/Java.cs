@@ -15,8 +15,6 @@ namespace Java.Lang
 
         public static explicit operator int(Object o) { return (int)o.Value; }
 
-        public static implicit operator Object(int value) { return new Object(value); }
-
         public override string ToString() { return Value != null ? Value.ToString() : base.ToString(); }
     }
 

@@ -15,7 +15,6 @@ namespace Android.Support.V4.App
         public FragmentActivity Activity { get; internal set; }
         public Context Context => Activity;
         public Android.Views.View View { get; internal set; }
-        public Content.Res.Resources Resources => Activity.Resources;
 
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) { return null; }
