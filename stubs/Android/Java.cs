@@ -7,15 +7,10 @@ namespace Java.Lang
 
     public class Object
     {
-        internal readonly object Value;
-
-        public Object() { }
-
-        internal Object(object value) { Value = value; }
-
-        public static explicit operator int(Object o) { return (int)o.Value; }
-
-        public override string ToString() { return Value != null ? Value.ToString() : base.ToString(); }
+        /// <summary>
+        /// Nothing in the app boxes an int into a Java object, so no object holds one.
+        /// </summary>
+        public static explicit operator int(Object o) { throw new System.InvalidCastException(); }
     }
 
     public class String : Object, ICharSequence
