@@ -2,48 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
-using System.Threading.Tasks;
 using Android.App;
 using Android.Net;
-using Android.OS;
 using Android.StandIn;
 using Evmetra.Xamarin.Core.Droid;
 using Evmetra.Xamarin.Core.Droid.NetWork;
 using Xunit;
 using static Evmetra.Xamarin.Core.NetWork;
 
-[assembly: Android.Runtime.ResourceDesigner("melnetra.Tests.Resource")]
-
 namespace melnetra.Tests
 {
-    public static class Resource
-    {
-        public static class Layout { public const int probe = 0x7f0c0000; }
-        public static class Id { public const int field = 0x7f0a0000; public const int button = 0x7f0a0001; }
-        public static class String { public const int app_name = 0x7f100000; }
-    }
-
-    [Activity(MainLauncher = true)]
-    public class ProbeActivity : Activity
-    {
-        public static ProbeActivity Current;
-
-        protected override void OnCreate(Bundle savedInstanceState)
-        {
-            base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.probe);
-            UIHelper.SetAutoKeyboardDismiss(this);
-            Current = this;
-        }
-    }
-
     /// <summary>
-    /// Job 11: the Core.Droid library on the device stand-in, run in this process with a probe
-    /// activity of the tests' own.
+    /// Job 11: the Core.Droid library on the device stand-in, run in this process with its example
+    /// activity (examples/CoreDroid).
     /// </summary>
     public class CoreDroidTests
     {
-        static readonly string data = Path.Combine(Path.GetTempPath(), "probe-" + Guid.NewGuid().ToString("N"));
+        static readonly string data = Path.Combine(Path.GetTempPath(), "example-" + Guid.NewGuid().ToString("N"));
 
         static CoreDroidTests()
         {
@@ -51,7 +26,7 @@ namespace melnetra.Tests
             Exception failed = null;
             // Locals only: the UI thread would wait on this type's initializer otherwise.
             string dataDir = data;
-            var app = typeof(CoreDroidTests).Assembly;
+            var app = typeof(Evmetra.Xamarin.Core.Droid.Example.MainActivity).Assembly;
             new Thread(() =>
             {
                 try { Device.Start(app, dataDir); }
@@ -72,27 +47,32 @@ namespace melnetra.Tests
         }
 
         [Fact]
-        public void Network_answers_from_the_device_and_a_registered_monitor_reports_each_change()
+        public void The_example_shows_the_network_with_each_change_and_the_folders_in_the_device()
         {
+            Device.Invoke(() => Device.SetNetwork(ConnectivityType.Mobile));
+            string screen = OnUi(Device.Screen);
+            Assert.Contains("status TextView \"Network: Cellular\\n", screen);
+            Assert.Contains("\\nExternalStorage: " + Path.Combine(data, "sdcard") + "\\nCache: " + Path.Combine(data, "cache") + "\\n", screen);
+            Assert.Contains("\\nDownloads: Download\"", screen);
+            Assert.True(Directory.Exists(AndroidFolder.Cache));
+            Device.Invoke(() => Device.SetNetwork(null));
+            Assert.Contains("status TextView \"Network: None\\n", OnUi(Device.Screen));
+
             var network = new Network();
             var seen = new List<NetworkType>();
             network.NetworkChanged += (sender, type) => seen.Add(type);
-            var monitor = OnUi(() => ProbeActivity.Current.RegisterNetworkDetect(network));
-
-            Device.SetNetwork(ConnectivityType.Mobile);
-            Assert.True(network.HasNetworkState());
-            Assert.Equal(NetworkType.Cellular, network.NetworkType);
-            Device.SetNetwork(null);
+            var context = Application.Context;
+            var monitor = OnUi(() => context.RegisterNetworkDetect(network));
             Assert.False(network.HasNetworkState());
-            Assert.Equal(NetworkType.None, network.NetworkType);
-            Device.SetNetwork(ConnectivityType.Wifi);
-            Assert.Equal(new[] { NetworkType.Cellular, NetworkType.None, NetworkType.Wifi }, seen.ToArray());
+            Device.Invoke(() => Device.SetNetwork(ConnectivityType.Wifi));
+            Assert.True(network.HasNetworkState());
+            Assert.Equal(NetworkType.Wifi, network.NetworkType);
 
-            Device.Invoke(() => ProbeActivity.Current.UnregisterNetworkDetect(monitor));
-            Device.SetNetwork(ConnectivityType.Mobile);
-            Device.SetNetwork(ConnectivityType.Wifi);
-            Assert.Equal(3, seen.Count);
-            Assert.Throws<InvalidOperationException>(() => Device.Invoke(() => ProbeActivity.Current.UnregisterNetworkDetect(monitor)));
+            Device.Invoke(() => context.UnregisterNetworkDetect(monitor));
+            Device.Invoke(() => Device.SetNetwork(ConnectivityType.Mobile));
+            Assert.Equal(new[] { NetworkType.Wifi }, seen.ToArray());
+            Assert.Contains("status TextView \"Network: Cellular\\n", OnUi(Device.Screen));
+            Assert.Throws<InvalidOperationException>(() => Device.Invoke(() => context.UnregisterNetworkDetect(monitor)));
         }
 
         [Fact]
@@ -112,51 +92,21 @@ namespace melnetra.Tests
             Assert.True(restarted.GetBoolean("b"));
             Assert.Null(restarted.GetInt32("missing"));
             Assert.Null(restarted.GetBoolean("missing"));
-            Assert.True(File.Exists(Path.Combine(data, "shared_prefs", "melnetra.tests_preferences.xml")));
+            Assert.True(File.Exists(Path.Combine(data, "shared_prefs", "evmetra.xamarin.core.droid.example_preferences.xml")));
         }
 
         [Fact]
-        public void UIHelper_dialogs_show_on_the_device_and_answer_its_button_presses()
+        public void The_example_button_asks_and_toasts_each_answer()
         {
-            var activity = ProbeActivity.Current;
-            Device.Invoke(() => activity.ShowAlert("T", "alert"));
-            Assert.Contains("dialog: T | alert", OnUi(Device.Screen));
-            Device.Invoke(() => Device.Button("OK"));
-            Assert.DoesNotContain("dialog:", OnUi(Device.Screen));
-
-            var wait = OnUi(() => activity.ShowAlertAndWait("T", "wait", "Close"));
-            Assert.False(wait.IsCompleted);
-            Device.Invoke(() => Device.Button("Close"));
-            Assert.True(wait.IsCompleted);
-
-            var no = OnUi(() => activity.ShowConfirm("T", "sure?", "Yes", "No"));
+            Device.Invoke(() => Device.Tap("ask", 0));
+            Assert.Contains("dialog: Core.Droid | Show a toast?", OnUi(Device.Screen));
             Device.Invoke(() => Device.Button("No"));
-            var yes = OnUi(() => activity.ShowConfirm("T", "sure?", "Yes", "No"));
+            Assert.Contains("toast: Answer: No", OnUi(Device.Screen));
+            Device.Invoke(() => Device.Tap("ask", 0));
             Device.Invoke(() => Device.Button("Yes"));
-            Assert.False(no.Result);
-            Assert.True(yes.Result);
-
-            Device.Invoke(() => activity.ShowProgress("Loading..."));
-            Assert.Contains("progress: Loading...", OnUi(Device.Screen));
-            Device.Invoke(() => activity.CloseProgress());
-            Device.Invoke(() => activity.ShowToast("saved"));
             string screen = OnUi(Device.Screen);
-            Assert.DoesNotContain("progress:", screen);
-            Assert.Contains("toast: saved", screen);
-        }
-
-        [Fact]
-        public void A_touch_outside_the_field_dismisses_the_keyboard_and_folders_lie_in_the_device()
-        {
-            Device.Invoke(() => Device.Type("field", "x"));
-            Assert.Contains("keyboard: shown", OnUi(Device.Screen));
-            Device.Invoke(() => Device.Tap("button", 0));
-            Assert.DoesNotContain("keyboard: shown", OnUi(Device.Screen));
-
-            Assert.Equal(Path.Combine(data, "cache"), AndroidFolder.Cache);
-            Assert.True(Directory.Exists(AndroidFolder.Cache));
-            Assert.Equal(Path.Combine(data, "sdcard"), AndroidFolder.ExternalStorage);
-            Assert.Equal("Download", AndroidFolder.Downloads);
+            Assert.Contains("toast: Answer: Yes", screen);
+            Assert.DoesNotContain("dialog:", screen);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace melnetra.Tests
             using (var device = SignedIn(server))
             {
                 device.Do("item listView 1");
-                device.Do("tap myBtnReject");
+                device.Do("tap btn_reject");
                 Assert.Contains("dialog: 提示 | 簽核意見不得為空", device.Do("tap btnSubmit"));
                 device.Do("button OK");
                 device.Do("type edit_content " + new string('長', 101));

@@ -55,7 +55,8 @@ namespace melnetra.Tests
                 using (var device = new AppDevice(server))
                 {
                     data = device.DataDir;
-                    device.Do("tap chkRemember");
+                    Assert.Contains("keyboard: shown", device.Do("type txtAcc alice"));
+                    Assert.DoesNotContain("keyboard: shown", device.Do("tap chkRemember"));
                     Assert.Contains("activity: MenuActivity", device.SignIn("alice", "alice123"));
                 }
                 string prefs = File.ReadAllText(Path.Combine(data, "shared_prefs", "melnetra.xamarin.droid_preferences.xml"));

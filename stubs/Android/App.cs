@@ -67,6 +67,7 @@ namespace Android.App
 
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnResume() { }
+        protected internal virtual void OnDestroy() { }
         protected virtual void OnSaveInstanceState(Bundle outState) { }
         protected virtual void OnPostCreate(Bundle savedInstanceState) { }
         public virtual void OnConfigurationChanged(Content.Res.Configuration newConfig) { }

@@ -250,6 +250,7 @@ namespace Android.StandIn
             {
                 bool wasTop = Activities.LastOrDefault() == activity;
                 Activities.Remove(activity);
+                activity.OnDestroy();
                 var top = Activities.LastOrDefault();
                 if (wasTop && top != null && !top.Resumed && Browser == null)
                     Resume(top);
@@ -293,7 +294,8 @@ namespace Android.StandIn
         }
 
         /// <summary>
-        /// A tap: the touch reaches the window's root first, then the view is clicked.
+        /// A tap: the touch reaches the window's root first, then the view is clicked, or, if it
+        /// handles no click, its nearest ancestor that does.
         /// </summary>
         public static void Tap(string idName, int index)
         {
@@ -307,7 +309,9 @@ namespace Android.StandIn
             if (view is TextView text && text.MovementMethod is Text.Method.LinkMovementMethod
                 && text.Formatted is Text.SpannableString spanned && spanned.Spans.OfType<Text.Style.URLSpan>().Any())
                 OpenBrowser(spanned.Spans.OfType<Text.Style.URLSpan>().First().URL);
-            view.PerformClick();
+            var clicked = view;
+            while (!clicked.Clickable && clicked.Parent != null) clicked = clicked.Parent;
+            if (clicked.Enabled) clicked.PerformClick();
         }
 
         public static void Item(string idName, int position) { ((AdapterView)Find(idName)).PerformItemClick(position); }

@@ -52,6 +52,7 @@ namespace Android.Views
         public event EventHandler Click;
         public event EventHandler<TouchEventArgs> Touch;
 
+        internal bool Clickable => Click != null;
         internal void PerformClick() { Click?.Invoke(this, EventArgs.Empty); }
         internal void DispatchTouch(MotionEventActions action) { Touch?.Invoke(this, new TouchEventArgs(new MotionEvent(action))); }
 
