@@ -82,10 +82,7 @@ namespace melnetra.Tests
             return port;
         }
     }
-}
 
-namespace melnetra.Tests
-{
     /// <summary>
     /// The app on the device stand-in (stubs/Device), started the README's way against a server.
     /// </summary>
