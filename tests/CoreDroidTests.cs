@@ -96,7 +96,7 @@ namespace melnetra.Tests
         }
 
         [Fact]
-        public void The_example_button_asks_and_toasts_each_answer()
+        public void The_example_button_asks_and_toasts_each_answer_and_dialogs_opened_one_over_another_each_end()
         {
             Device.Invoke(() => Device.Tap("ask", 0));
             Assert.Contains("dialog: Core.Droid | Show a toast?", OnUi(Device.Screen));
@@ -107,6 +107,18 @@ namespace melnetra.Tests
             string screen = OnUi(Device.Screen);
             Assert.Contains("toast: Answer: Yes", screen);
             Assert.DoesNotContain("dialog:", screen);
+
+            var context = Application.Context;
+            var first = OnUi(() => context.ShowConfirm("A", "first?"));
+            var second = OnUi(() => context.ShowConfirm("B", "second?"));
+            Device.Invoke(() => Device.Button("OK"));
+            Device.Invoke(() => Device.Button("Cancel"));
+            Assert.True(second.Result);
+            Assert.True(first.IsCompleted);
+            Assert.False(first.Result);
+
+            Device.Invoke(() => { context.ShowProgress("one"); context.ShowProgress("two"); context.CloseProgress(); });
+            Assert.DoesNotContain("progress:", OnUi(Device.Screen));
         }
     }
 }

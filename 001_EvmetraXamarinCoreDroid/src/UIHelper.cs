@@ -11,16 +11,10 @@ namespace Evmetra.Xamarin.Core.Droid
     public static class UIHelper
     {
         /// <summary>
-        /// Only one progress dialog is tracked; a second ShowProgress replaces the reference, and
-        /// CloseProgress can no longer close the first dialog.
+        /// Only one progress dialog is tracked; a second ShowProgress closes the first before it
+        /// replaces the reference.
         /// </summary>
         private static ProgressDialog progress = null;
-
-        /// <summary>
-        /// Shared by all confirm dialogs, so opening a second confirm before the first is answered
-        /// redirects the first one's buttons to the new task.
-        /// </summary>
-        private static TaskCompletionSource<bool> confirmTask;
 
         public static void ShowAlert(this Context context, string title, string message, string dismissButtonText = "OK")
         {
@@ -60,22 +54,21 @@ namespace Evmetra.Xamarin.Core.Droid
         public static Task<bool> ShowConfirm(this Context context, string title, string message, string okButtonText = "OK", string cancelButtonText = "Cancel")
         {
             AlertDialog alertConfirm = null;
-            confirmTask = new TaskCompletionSource<bool>();
+            // Each dialog's buttons complete its own task, so confirms opened one over another
+            // each get their answer.
+            var confirmTask = new TaskCompletionSource<bool>();
             AlertDialog.Builder builder = new AlertDialog.Builder(context);
             builder.SetCancelable(false);
             builder.SetPositiveButton(okButtonText, (sender, e) =>
             {
-                // Completed before dismissing so the awaiting caller gets the answer, then
-                // replaced by a fresh task for the next confirm.
+                // Completed before dismissing so the awaiting caller gets the answer.
                 confirmTask.TrySetResult(true);
                 alertConfirm.Dismiss();
-                confirmTask = new TaskCompletionSource<bool>();
             });
             builder.SetNegativeButton(cancelButtonText, (sender, e) =>
             {
                 confirmTask.TrySetResult(false);
                 alertConfirm.Dismiss();
-                confirmTask = new TaskCompletionSource<bool>();
             });
             alertConfirm = builder.Create();
             alertConfirm.SetMessage(message);
@@ -92,7 +85,9 @@ namespace Evmetra.Xamarin.Core.Droid
         /// <returns></returns>
         public static ProgressDialog ShowProgress(this Context context, string message)
         {
-            // Each call creates a new dialog and overwrites the static reference.
+            // Each call creates a new dialog; one still showing is closed first, since the static
+            // reference is its only handle.
+            CloseProgress(context);
             progress = new ProgressDialog(context);
             progress.SetCancelable(false);
             progress.SetCanceledOnTouchOutside(false);
