@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 using melnetra.xamarin.ViewModels;
 using Xunit;
@@ -71,6 +74,37 @@ namespace melnetra.Tests
             vm.ErrorEvent += (s, e) => error = e.ErrorMessage;
             await vm.GetFlowDataList(new MemoryPreferences());
             Assert.Equal("伺服器忙錄中", error);
+
+            var errors = new List<string>();
+            var reads = new NotificationReadViewModel().GetNotificationReadViewModel("alice", new FixedNetwork(true));
+            var mark = new NotificationReadViewModel().SetNotificationReadViewModel("alice", "TYGAPP-1100", "0", new FixedNetwork(true));
+            var badge = new BadgeCountViewModel().GetBadgeCountViewModel("alice", "T", new FixedNetwork(true));
+            reads.ErrorEvent += (s, e) => errors.Add(e.ErrorMessage);
+            mark.ErrorEvent += (s, e) => errors.Add(e.ErrorMessage);
+            badge.ErrorEvent += (s, e) => errors.Add(e.ErrorMessage);
+            Assert.Null(reads.GetNotificationRead(new MemoryPreferences()).Data);
+            Assert.False(reads.GetPower("alice", "TYGAPP-1000", new FixedNetwork(true)));
+            Assert.Equal("", reads.GetOTP("alice", new FixedNetwork(true)));
+            Assert.False(mark.SetNotificationRead(new MemoryPreferences()));
+            Assert.Equal(0, badge.GetBadgeCount(new MemoryPreferences()));
+            Assert.Equal(Enumerable.Repeat("伺服器忙錄中", 5), errors);
+        }
+
+        [Fact]
+        public async Task A_sign_in_reply_with_no_body_is_told_as_an_error()
+        {
+            server.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{server.Port}/");
+            listener.Start();
+            _ = Task.Run(() => listener.GetContext().Response.Close());
+            try
+            {
+                string signIn = await SignIn("alice", "alice123");
+                Assert.NotNull(signIn);
+                Assert.DoesNotContain("signed in", signIn);
+            }
+            finally { listener.Close(); }
         }
     }
 }

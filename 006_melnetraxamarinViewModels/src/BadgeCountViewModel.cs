@@ -34,7 +34,7 @@ namespace melnetra.xamarin.ViewModels
 
         /// <summary>
         /// Returns 0 when there is no network or the service throws, so 0 does not always mean
-        /// nothing is pending.
+        /// nothing is pending; both raise the error event.
         /// </summary>
         public int GetBadgeCount(IPreferences preferences)
         {
@@ -56,8 +56,8 @@ namespace melnetra.xamarin.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    // The exception is captured but never rethrown or reported.
                     capturedException = ExceptionDispatchInfo.Capture(ex);
+                    ParsingErrorMsg(ex.Message, this.preferences);
                 }
 
             }

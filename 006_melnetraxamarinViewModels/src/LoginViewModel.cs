@@ -131,15 +131,17 @@ namespace melnetra.xamarin.ViewModels
                         }
                         else
                         {
-                            // Reached with a null response too, which would throw here before the
-                            // error is parsed.
+                            // Reached with a null response too, which throws here and is handled
+                            // by the catch below.
                             ParsingErrorMsg(response.MessageCode, preferences);
                         }
                     }
                     catch (Exception ex)
                     {
                         // The exception message stands in for a server message code, so
-                        // ParsingErrorMsg receives free text in this case.
+                        // ParsingErrorMsg receives free text in this case; a fresh response
+                        // carries it, since the service's may be null.
+                        response = new Response<UserInfo>();
                         response.MessageCode = ex.Message;
                         ParsingErrorMsg(response.MessageCode, preferences);
                     }

@@ -10,7 +10,7 @@ namespace melnetra.xamarin.ViewModels
     /// <summary>
     /// View model for notification read state, permission checks and one-time codes. Every call
     /// needs NetworkDetect set first; with no network it raises an error event and returns the
-    /// default result instead of calling the service.
+    /// default result instead of calling the service, and so it does when the service throws.
     /// </summary>
     public class NotificationReadViewModel : ViewModelBase
     {
@@ -57,8 +57,6 @@ namespace melnetra.xamarin.ViewModels
                     isRead = isRead
                 };
 
-                // The captured exception is never rethrown or reported, so a failing service call
-                // looks the same as an empty result.
                 ExceptionDispatchInfo capturedException = null;
                 try
                 {
@@ -67,6 +65,7 @@ namespace melnetra.xamarin.ViewModels
                 catch (Exception ex)
                 {
                     capturedException = ExceptionDispatchInfo.Capture(ex);
+                    ParsingErrorMsg(ex.Message, this.preferences);
                 }
 
             }
@@ -83,7 +82,7 @@ namespace melnetra.xamarin.ViewModels
 
         /// <summary>
         /// Uses its parameters rather than the instance properties. It returns false when there is
-        /// no network or the call throws, so the caller cannot tell a denial from a failure.
+        /// no network or the call throws; only the error event tells a failure from a denial.
         /// </summary>
         public bool GetPower(string Account, string Service, NetworkDetect NetworkDetect)
         {
@@ -104,6 +103,7 @@ namespace melnetra.xamarin.ViewModels
                 catch (Exception ex)
                 {
                     capturedException = ExceptionDispatchInfo.Capture(ex);
+                    ParsingErrorMsg(ex.Message, this.preferences);
                 }
 
             }
@@ -130,8 +130,8 @@ namespace melnetra.xamarin.ViewModels
         }
 
         /// <summary>
-        /// Sends the Account, Service and isRead properties. It returns false with no network or on
-        /// any exception.
+        /// Sends the Account, Service and isRead properties. It returns false, and raises the error
+        /// event, with no network or on any exception.
         /// </summary>
         public bool SetNotificationRead(IPreferences preferences)
         {
@@ -155,6 +155,7 @@ namespace melnetra.xamarin.ViewModels
                 catch (Exception ex)
                 {
                     capturedException = ExceptionDispatchInfo.Capture(ex);
+                    ParsingErrorMsg(ex.Message, this.preferences);
                 }
 
             }
@@ -170,8 +171,8 @@ namespace melnetra.xamarin.ViewModels
         }
 
         /// <summary>
-        /// Returns an empty string when there is no network or the service throws. Callers should
-        /// treat an empty value as "no code".
+        /// Returns an empty string, and raises the error event, when there is no network or the
+        /// service throws. Callers should treat an empty value as "no code".
         /// </summary>
         public string GetOTP(string Account, NetworkDetect NetworkDetect)
         {
@@ -191,6 +192,7 @@ namespace melnetra.xamarin.ViewModels
                 catch (Exception ex)
                 {
                     capturedException = ExceptionDispatchInfo.Capture(ex);
+                    ParsingErrorMsg(ex.Message, this.preferences);
                 }
 
             }
