@@ -28,6 +28,17 @@ namespace melnetra.Tests
                     Assert.Contains("viewpager ViewPager page 1/1", menu);
                     Assert.DoesNotContain("[", menu.Split('\n').First(l => l.Contains("TabLayout")));
                 }
+                // The power, refused when the menu opened, is granted by the time it comes back.
+                server.Start(seed => seed.Replace("\"Powers\": [\"TYGAPP-1000\"]", "\"Powers\": []"));
+                using (var device = new AppDevice(server))
+                {
+                    Assert.Contains("viewpager ViewPager page 1/1", device.SignIn("alice", "alice123"));
+                    device.Do("item listView 0");
+                    server.Start();
+                    string menu = device.Do("back");
+                    Assert.Contains("tabs TabLayout [*待簽核 ic_setting] [其他系統 ic_ani]", menu);
+                    Assert.DoesNotContain("crash:", menu);
+                }
             }
         }
 

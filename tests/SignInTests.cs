@@ -72,12 +72,17 @@ namespace melnetra.Tests
         [Fact]
         public void A_chosen_language_relabels_the_screen_is_kept_and_is_refreshed_when_the_service_has_a_newer_one()
         {
-            using (var server = new BackEnd().Start())
+            // The first start's language download fails; the next start downloads them all.
+            using (var server = new BackEnd().Start(seed => seed.Replace("\"Languages\":", "\"NoLanguages\":")))
             {
                 string data;
                 using (var device = new AppDevice(server))
                 {
                     data = device.DataDir;
+                }
+                server.Start();
+                using (var device = new AppDevice(server, data))
+                {
                     Assert.Contains("items: (*) 繁體中文 | ( ) English", device.Do("tap btnLang"));
                     device.Do("choose 1");
                     string screen = device.Do("button OK");
@@ -89,6 +94,12 @@ namespace melnetra.Tests
                 using (var device = new AppDevice(server, data))
                 {
                     Assert.Contains("tvAccount TextView \"Account:\"", device.Screen);
+                    Assert.Contains("btnLogin Button \"Log in\"", device.Screen);
+                }
+                // A newer version whose download fails keeps the tables as they were.
+                server.Start(seed => seed.Replace("[\"Language\", \"1\",", "[\"Language\", \"3\",").Replace("\"Languages\":", "\"NoLanguages\":"));
+                using (var device = new AppDevice(server, data))
+                {
                     Assert.Contains("btnLogin Button \"Log in\"", device.Screen);
                 }
             }

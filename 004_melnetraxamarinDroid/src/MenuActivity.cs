@@ -110,8 +110,8 @@ namespace melnetra.xamarin.Droid
             var notificationRead = new NotificationReadViewModel().GetNotificationReadViewModel(Util.Account, new Network());
             bool power = notificationRead.GetPower(Util.Account, "TYGAPP-1000", new Network());
 
-            // tabLayout is assigned in Init only under this permission, and tab 1 exists only when
-            // FillViewPager added the second page, so this block must stay behind the same check.
+            // Tab 1 exists only when FillViewPager added the second page, so this block must stay
+            // behind the same check.
             if (power)
             {
                 tabLayout.SetupWithViewPager(viewPager);
@@ -159,14 +159,9 @@ namespace melnetra.xamarin.Droid
         {
             zensarix = FindViewById<TextView>(Resource.Id.zensarix);
             viewPager = FindViewById<ViewPager>(Resource.Id.viewpager);
-            var notificationRead = new NotificationReadViewModel().GetNotificationReadViewModel(Util.Account, new Network());
-            bool power = notificationRead.GetPower(Util.Account, "TYGAPP-1000", new Network());
-            // Without the permission tabLayout stays null, so every use of it must sit behind the
-            // same check.
-            if (power)
-            {
-                tabLayout = FindViewById<TabLayout>(Resource.Id.tabs);
-            }
+            // Found whatever the permission is now, since OnResume checks it again and may find it
+            // granted.
+            tabLayout = FindViewById<TabLayout>(Resource.Id.tabs);
             // Status and navigation bar colours can only be set from API 21 on.
             if ((int)Build.VERSION.SdkInt >= 21)
             {

@@ -182,6 +182,9 @@ namespace melnetra.xamarin.Droid.Access
                         return;
                     }
 
+                    // Downloads and writes share one transaction: a failed download (a null result
+                    // throws below) leaves the tables as they were, so the next start tries again.
+                    SqliteTransaction transaction = sqliteCon.BeginTransaction();
                     sqliteCmd = new SqliteCommand(txtSQL_Version, sqliteCon);
 
                     using (SqliteDataReader readVersion = sqliteCmd.ExecuteReader())
@@ -199,7 +202,7 @@ namespace melnetra.xamarin.Droid.Access
                             // never inserted.
                             int i = 1;
                             // A null result from a failed download throws here and ends setup
-                            // through the catch.
+                            // through the catch, which leaves the transaction uncommitted.
                             for (int j = 0; j < version.Length; j++)
                             {
                                 if (i == 3)
@@ -416,6 +419,7 @@ namespace melnetra.xamarin.Droid.Access
                         readVersion.Close();
                         readVersion.Dispose();
                     }
+                    transaction.Commit();
                     sqliteCmd.Dispose();
                 }
                 sqliteCon.Close();
@@ -429,7 +433,7 @@ namespace melnetra.xamarin.Droid.Access
             {
 
                 // Also covers the early and normal returns; closing a connection twice is
-                // harmless.
+                // harmless, and closing it rolls back a transaction left uncommitted.
                 if (sqliteCon != null)
                 {
                     sqliteCon.Close();

@@ -71,11 +71,12 @@ namespace melnetra.xamarin.Droid.Adapters
             item.Text = gridDatas[position].Title;
             item.SetLines(2);
             int pendingCount = gridDatas[position].Badge;
-            // Zero or negative hides the badge. A recycled view hidden before is never shown again
-            // here, even when the count becomes positive.
+            // Zero or negative hides the badge; a positive count shows it again, since a recycled
+            // view may come in hidden.
             if (pendingCount > 0)
             {
                 badge.Text = pendingCount.ToString();
+                badge.Visibility = Android.Views.ViewStates.Visible;
             }
             else
             {

@@ -74,11 +74,12 @@ namespace melnetra.xamarin.Droid.Adapters
             // Two lines keep tiles the same height whatever the title length.
             item.SetLines(2);
             int pendingCount = gridDatas[position].Badge;
-            // The badge is never made visible again here, so a recycled view hidden once stays
-            // hidden even when the count turns positive.
+            // Zero or negative hides the badge; a positive count shows it again, since a recycled
+            // view may come in hidden.
             if (pendingCount > 0)
             {
                 badge.Text = pendingCount.ToString();
+                badge.Visibility = Android.Views.ViewStates.Visible;
             }
             else
             {

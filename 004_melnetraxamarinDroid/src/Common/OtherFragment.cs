@@ -256,6 +256,8 @@ namespace melnetra.xamarin.Droid.Common
             
             var notificationReadViewModel2 = new NotificationReadViewModel().GetNotificationReadViewModel(Util.Account, new Network());
             var notificationReadDatas = notificationReadViewModel2.GetNotificationRead(new Preferences());
+            // A read that failed or found no network comes back with no Data: nothing is marked.
+            notificationReadDatas.Data = notificationReadDatas.Data ?? new List<NotificationInfo>();
 
             //之服系統
             data = new GridData();
