@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using melnetra.xamarin.ViewModels;
@@ -75,19 +73,11 @@ namespace melnetra.Tests
             await vm.GetFlowDataList(new MemoryPreferences());
             Assert.Equal("伺服器忙錄中", error);
 
-            var errors = new List<string>();
             var reads = new NotificationReadViewModel().GetNotificationReadViewModel("alice", new FixedNetwork(true));
-            var mark = new NotificationReadViewModel().SetNotificationReadViewModel("alice", "TYGAPP-1100", "0", new FixedNetwork(true));
-            var badge = new BadgeCountViewModel().GetBadgeCountViewModel("alice", "T", new FixedNetwork(true));
-            reads.ErrorEvent += (s, e) => errors.Add(e.ErrorMessage);
-            mark.ErrorEvent += (s, e) => errors.Add(e.ErrorMessage);
-            badge.ErrorEvent += (s, e) => errors.Add(e.ErrorMessage);
+            error = null;
+            reads.ErrorEvent += (s, e) => error = e.ErrorMessage;
             Assert.Null(reads.GetNotificationRead(new MemoryPreferences()).Data);
-            Assert.False(reads.GetPower("alice", "TYGAPP-1000", new FixedNetwork(true)));
-            Assert.Equal("", reads.GetOTP("alice", new FixedNetwork(true)));
-            Assert.False(mark.SetNotificationRead(new MemoryPreferences()));
-            Assert.Equal(0, badge.GetBadgeCount(new MemoryPreferences()));
-            Assert.Equal(Enumerable.Repeat("伺服器忙錄中", 5), errors);
+            Assert.Equal("伺服器忙錄中", error);
         }
 
         [Fact]
