@@ -15,5 +15,5 @@ base=$(head -n 1 "$work/log")
 tail -n +2 -f "$work/log" >&2 &
 export MELNETRA_API_URL="${base}App/api/"
 export MELNETRA_LANGUAGE_URL="${base}SqlService/ServiceLanguage.asmx"
-mono stubs/Device/bin/Debug/net48/Device.exe 004_melnetraxamarinDroid/bin/Debug/net48/melnetra.xamarin.Droid.dll "${1:-$HOME/.melnetra-device}"
+mono stubs/Device/bin/Debug/net48/Device.exe melnetra.xamarin.Droid/bin/Debug/net48/melnetra.xamarin.Droid.dll "${1:-$HOME/.melnetra-device}"
 kill %2 2>/dev/null || true

@@ -100,7 +100,7 @@ namespace melnetra.Tests
         public AppDevice(BackEnd server, string dataDir = null)
         {
             DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid().ToString("N"));
-            var start = new ProcessStartInfo("mono", $"\"{Path.Combine(root, "stubs", "Device", output, "Device.exe")}\" \"{Path.Combine(root, "004_melnetraxamarinDroid", output, "melnetra.xamarin.Droid.dll")}\" \"{DataDir}\"")
+            var start = new ProcessStartInfo("mono", $"\"{Path.Combine(root, "stubs", "Device", output, "Device.exe")}\" \"{Path.Combine(root, "melnetra.xamarin.Droid", output, "melnetra.xamarin.Droid.dll")}\" \"{DataDir}\"")
             {
                 UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, StandardOutputEncoding = new UTF8Encoding(false)
             };

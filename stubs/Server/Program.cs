@@ -1,6 +1,6 @@
 // Stand-in for the company back end, which can't be had here: the JSON API under /App/api/ that the
-// repositories of 002 call, and the SOAP ServiceLanguage.asmx that ControlAccess downloads its
-// language tables from. Bound to 127.0.0.1 only; state lives while it runs.
+// repositories of melnetra.xamarin.DataAccesses call, and the SOAP ServiceLanguage.asmx that
+// ControlAccess downloads its language tables from. Bound to 127.0.0.1 only; state lives while it runs.
 using System;
 using System.Collections.Generic;
 using System.IO;
