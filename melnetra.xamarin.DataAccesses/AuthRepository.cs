@@ -17,9 +17,6 @@ namespace melnetra.xamarin.DataAccesses
 
         public Response<UserInfo> Login(LoginModel model)
         {
-            var response = new Response<UserInfo>();
-
-            response.IsSuccess = false;
             string url = "Auth/ValidateUser";
 
             var httpClient = new TPHttpClient(

@@ -18,9 +18,6 @@ namespace melnetra.xamarin.DataAccesses.Repository
 
         public Response<FlowContentInfo> GetFlowContent(FlowContentModel model)
         {
-            var response = new Response<FlowContentInfo>();
-
-            response.IsSuccess = false;
             string url = "Flow/ParsingContent";
 
             var httpClient = new TPHttpClient(

@@ -18,10 +18,6 @@ namespace melnetra.xamarin.DataAccesses.Repository
 
         public Response<System.Collections.Generic.List<FlowInfo>> GetFlowDataList(Domains.FlowModel model)
         {
-
-            var response = new Response<System.Collections.Generic.List<FlowInfo>>();
-
-            response.IsSuccess = false;
             string url = "Flow/GetFlowDataListByAccount";
 
             // A new client per call, bound to this endpoint and the configured timeout; ApiUrl and

@@ -18,9 +18,6 @@ namespace melnetra.xamarin.DataAccesses.Repository
 
         public Response<System.Collections.Generic.List<SignoffItem>> GetFlowSignProgress(FlowContentModel model)
         {
-            var response = new Response<System.Collections.Generic.List<SignoffItem>>();
-
-            response.IsSuccess = false;
             string url = "Flow/SignProgress";
 
             var httpClient = new TPHttpClient(

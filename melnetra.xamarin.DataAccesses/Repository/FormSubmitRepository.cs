@@ -18,9 +18,6 @@ namespace melnetra.xamarin.DataAccesses.Repository
 
         public Response<string> FormSubmit(FormSubmitModel model)
         {
-            var response = new Response<string>();
-
-            response.IsSuccess = false;
             string url = "Flow/FormSubmittal";
 
             var httpClient = new TPHttpClient(

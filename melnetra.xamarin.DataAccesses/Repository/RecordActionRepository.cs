@@ -18,9 +18,6 @@ namespace melnetra.xamarin.DataAccesses.Repository
 
         public Response<string> RecordAction(Domains.Models.ActionInfo model)
         {
-            var response = new Response<string>();
-
-            response.IsSuccess = false;
             string url = "Auth/InsertUserLog";
 
             var httpClient = new TPHttpClient(

@@ -18,9 +18,6 @@ namespace melnetra.xamarin.DataAccesses.Repository
 
         public Response<string> RegistryDevice(Domains.Models.DeviceInfo model)
         {
-            var response = new Response<string>();
-
-            response.IsSuccess = false;
             string url = "Auth/RegistryDevice";
 
             // Built per call; the path joins ApiUrl with one "/", so ApiUrl must not end with a
