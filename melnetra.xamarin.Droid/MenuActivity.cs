@@ -94,7 +94,7 @@ namespace melnetra.xamarin.Droid
             // RegisterDeviceToken reads these Util values when it builds the device info, so they
             // must be set before that call.
             Util.CurrentDevice = $"Android {Build.VERSION.Release}";
-            Util.AppVersion = ApplicationContext.PackageManager.GetPackageInfo(ApplicationContext.PackageName, 0).VersionName.ToString();
+            Util.AppVersion = ApplicationContext.PackageManager.GetPackageInfo(ApplicationContext.PackageName, 0).VersionName;
             Util.DeviceModel = Android.OS.Build.Model;
             Util.Vender = Build.Manufacturer;
 
@@ -163,7 +163,7 @@ namespace melnetra.xamarin.Droid
             // granted.
             tabLayout = FindViewById<TabLayout>(Resource.Id.tabs);
             // Status and navigation bar colours can only be set from API 21 on.
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 Window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds);
                 Window.SetStatusBarColor(Color.ParseColor("#303861"));

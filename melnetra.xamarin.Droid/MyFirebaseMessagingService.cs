@@ -106,7 +106,7 @@ namespace melnetra.xamarin.Droid
         {
             // Channels exist only from API 26. Creating one with an existing id adds no new
             // channel, so this runs on every message.
-            if ((int)Build.VERSION.SdkInt < 26)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.O)
             {
                 return;
             }

@@ -156,7 +156,7 @@ namespace melnetra.xamarin.Droid.Access
             SqliteConnection sqliteCon = null;
             // All three CREATE TABLE IF NOT EXISTS statements run in one command, so tables that
             // already exist are kept.
-            string createTable = @SQLiteTable.CreateTableVersion + SQLiteTable.CreateTableLanguage + SQLiteTable.CreateTableLanguageRef;
+            string createTable = SQLiteTable.CreateTableVersion + SQLiteTable.CreateTableLanguage + SQLiteTable.CreateTableLanguageRef;
             // Only the newest 'Language' row is read; its columns 0, 1 and 2 are taken as Id,
             // VER_ID and VER_NUM.
             string txtSQL_Version = "SELECT * FROM APP_VERSION WHERE VER_ID = 'Language' ORDER BY UPDATE_TIME DESC LIMIT 1;";

@@ -62,7 +62,7 @@ namespace melnetra.xamarin.Droid.Adapters
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             //如果畫面上不存在物件,就建立一個含薪的物件,若存在,返回原物件
-            View gridView = convertView ?? ((Activity)activity.Activity).LayoutInflater.Inflate(Resource.Layout.item_grid_view, parent, false);
+            View gridView = convertView ?? activity.Activity.LayoutInflater.Inflate(Resource.Layout.item_grid_view, parent, false);
             ImageView image = gridView.FindViewById<ImageView>(Resource.Id.imgMenuIconImportant);
             TextView item = gridView.FindViewById<TextView>(Resource.Id.lblMenuTitleImportant);
             TextView badge = gridView.FindViewById<TextView>(Resource.Id.msgBadge);

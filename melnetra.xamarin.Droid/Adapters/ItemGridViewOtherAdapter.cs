@@ -64,7 +64,7 @@ namespace melnetra.xamarin.Droid.Adapters
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             //如果畫面上不存在物件,就建立一個含薪的物件,若存在,返回原物件
-            View gridView = convertView ?? ((Activity)activity.Activity).LayoutInflater.Inflate(Resource.Layout.item_grid_view_other, parent, false);
+            View gridView = convertView ?? activity.Activity.LayoutInflater.Inflate(Resource.Layout.item_grid_view_other, parent, false);
             ImageView image = gridView.FindViewById<ImageView>(Resource.Id.imgMenuIcon);
             TextView item = gridView.FindViewById<TextView>(Resource.Id.lblMenuTitle);
             TextView badge = gridView.FindViewById<TextView>(Resource.Id.msgBadgeOther);

@@ -88,7 +88,7 @@ namespace melnetra.xamarin.Droid.Common
             {
                 Intent intent = new Intent(context, typeof(FlowContentDetailActivity)); //宣告一個Intent
                 intent.PutExtra(context.GetString(Resource.String.FlowDetailTag), context.GetString(Resource.String.FlowDetailTag)); //傳入DetailTag到Intentu實例
-                intent.PutExtra(context.GetString(Resource.String.FlowContentDetails), JsonConvert.SerializeObject(detail).ToString()); //序列化DetailList(物件類別)；型態為"System.Collections.Generic.List`1[melnetra.xamarin.Domains.Models.Detail]"
+                intent.PutExtra(context.GetString(Resource.String.FlowContentDetails), JsonConvert.SerializeObject(detail)); //序列化DetailList(物件類別)；型態為"System.Collections.Generic.List`1[melnetra.xamarin.Domains.Models.Detail]"
                 context.StartActivity(intent); //檢視FlowContentDetailActivity
             };
         }
