@@ -1,7 +1,6 @@
 using melnetra.xamarin.Domains.Models;
 using melnetra.xamarin.Domains;
 using System;
-using System.Runtime.ExceptionServices;
 using Evmetra.Xamarin.Core;
 
 namespace melnetra.xamarin.ViewModels
@@ -49,14 +48,12 @@ namespace melnetra.xamarin.ViewModels
                     AuthToken = AuthToken
                 };
 
-                ExceptionDispatchInfo capturedException = null;
                 try
                 {
                     iBadgeCount = ServiceContext.BadgeCountService.GetBadgeCount(user);
                 }
                 catch (Exception ex)
                 {
-                    capturedException = ExceptionDispatchInfo.Capture(ex);
                     ParsingErrorMsg(ex.Message, this.preferences);
                 }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using melnetra.xamarin.Domains;
 using melnetra.xamarin.Domains.Models;
 using Evmetra.Xamarin.Core;
-using System.Runtime.ExceptionServices;
 
 namespace melnetra.xamarin.ViewModels
 {
@@ -57,14 +56,12 @@ namespace melnetra.xamarin.ViewModels
                     isRead = isRead
                 };
 
-                ExceptionDispatchInfo capturedException = null;
                 try
                 {
                     response = ServiceContext.NotificationReadService.GetNotificationRead(model);
                 }
                 catch (Exception ex)
                 {
-                    capturedException = ExceptionDispatchInfo.Capture(ex);
                     ParsingErrorMsg(ex.Message, this.preferences);
                 }
 
@@ -95,14 +92,12 @@ namespace melnetra.xamarin.ViewModels
                     Service = Service
                 };
 
-                ExceptionDispatchInfo capturedException = null;
                 try
                 {
                     response = ServiceContext.NotificationReadService.GetPower(model);
                 }
                 catch (Exception ex)
                 {
-                    capturedException = ExceptionDispatchInfo.Capture(ex);
                     ParsingErrorMsg(ex.Message, this.preferences);
                 }
 
@@ -147,14 +142,12 @@ namespace melnetra.xamarin.ViewModels
                     isRead = isRead
                 };
 
-                ExceptionDispatchInfo capturedException = null;
                 try
                 {                   
                     iSuccess = ServiceContext.NotificationReadService.SetNotificationRead(model);
                 }
                 catch (Exception ex)
                 {
-                    capturedException = ExceptionDispatchInfo.Capture(ex);
                     ParsingErrorMsg(ex.Message, this.preferences);
                 }
 
@@ -184,14 +177,12 @@ namespace melnetra.xamarin.ViewModels
                     Account = Account
                 };
 
-                ExceptionDispatchInfo capturedException = null;
                 try
                 {
                     otpcode = ServiceContext.NotificationReadService.GetOTP(model);
                 }
                 catch (Exception ex)
                 {
-                    capturedException = ExceptionDispatchInfo.Capture(ex);
                     ParsingErrorMsg(ex.Message, this.preferences);
                 }
 

@@ -87,8 +87,7 @@ namespace melnetra.xamarin.Droid.Access
             string value = null;
             try
             {
-                var ctx = Application.Context;
-                ISharedPreferences mPreferences = ctx.GetSharedPreferences(sharePreferenceName, FileCreationMode.Private);
+                ISharedPreferences mPreferences = Application.Context.GetSharedPreferences(sharePreferenceName, FileCreationMode.Private);
                 // Gives an empty string when the key is missing, and null only if an exception was
                 // thrown.
                 value = mPreferences.GetString(key, string.Empty);
@@ -106,8 +105,7 @@ namespace melnetra.xamarin.Droid.Access
         /// <returns></returns>
         public static string PathApplication()
         {
-            string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-            return path;
+            return System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
         }
         /// <summary>
         ///   取得SD卡根目錄位置
@@ -115,13 +113,11 @@ namespace melnetra.xamarin.Droid.Access
         /// <returns></returns>
         public static string PathExternalSotrage()
         {
-            var sdcardPath = Android.OS.Environment.ExternalStorageDirectory.AbsolutePath;
-            return sdcardPath;
+            return Android.OS.Environment.ExternalStorageDirectory.AbsolutePath;
         }
         public static string SQLitePath()
         {
-            var path = System.IO.Path.Combine(PathApplication(), SQLiteTable.DBName);
-            return path;
+            return System.IO.Path.Combine(PathApplication(), SQLiteTable.DBName);
         }
         /// <summary>
         ///   偵測網路是否可用。

@@ -225,8 +225,7 @@ namespace melnetra.xamarin.Droid.Common
         public bool checkServiceRead(string Service, Response<List<NotificationInfo>> notificationReadDatas)
         {
             var result = false;
-            var nr = notificationReadDatas.Data;
-            foreach (var notificationReadData in nr)
+            foreach (var notificationReadData in notificationReadDatas.Data)
             {
 
                 if (notificationReadData.SystemID.Equals(Service))
@@ -252,10 +251,8 @@ namespace melnetra.xamarin.Droid.Common
 
             var count = badgeCountViewModel.GetBadgeCount(new Preferences());
 
-            var cc = count;
-            
-            var notificationReadViewModel2 = new NotificationReadViewModel().GetNotificationReadViewModel(Util.Account, new Network());
-            var notificationReadDatas = notificationReadViewModel2.GetNotificationRead(new Preferences());
+            var notificationReadViewModel = new NotificationReadViewModel().GetNotificationReadViewModel(Util.Account, new Network());
+            var notificationReadDatas = notificationReadViewModel.GetNotificationRead(new Preferences());
             // A read that failed or found no network comes back with no Data: nothing is marked.
             notificationReadDatas.Data = notificationReadDatas.Data ?? new List<NotificationInfo>();
 
@@ -361,7 +358,7 @@ namespace melnetra.xamarin.Droid.Common
 
             // The icon badge adds the server badge count to the number of unread entries, capped
             // at 99. For example, 95 plus 7 shows 99.
-            var num = cc + notificationReadDatas.Data.Count;
+            var num = count + notificationReadDatas.Data.Count;
             if (num > 99)
                 num = 99;
             ShortcutBadger.ApplyCount(Context, num);
