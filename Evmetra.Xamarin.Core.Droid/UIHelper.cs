@@ -134,7 +134,7 @@ namespace Evmetra.Xamarin.Core.Droid
                 {
                     InputMethodManager imm = (InputMethodManager)context.GetSystemService(Context.InputMethodService);
                     // A null token when no EditText has focus makes the hide request do nothing.
-                    IBinder token = FinEditTextFocus(sender as ViewGroup);
+                    IBinder token = FindEditTextFocus(sender as ViewGroup);
                     imm.HideSoftInputFromWindow(token, HideSoftInputFlags.None);
                 }
             };
@@ -143,7 +143,7 @@ namespace Evmetra.Xamarin.Core.Droid
         /// <summary>
         /// Depth-first search that returns the window token of the first focused EditText, or null.
         /// </summary>
-        private static IBinder FinEditTextFocus(ViewGroup view)
+        private static IBinder FindEditTextFocus(ViewGroup view)
         {
             int len = view.ChildCount;
             IBinder token = null;
@@ -159,7 +159,7 @@ namespace Evmetra.Xamarin.Core.Droid
                 // match.
                 if (child is ViewGroup && ((ViewGroup)child).ChildCount > 0)
                 {
-                    token = FinEditTextFocus(child as ViewGroup);
+                    token = FindEditTextFocus(child as ViewGroup);
                     if (token != null)
                     {
                         break;

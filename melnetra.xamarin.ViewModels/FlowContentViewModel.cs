@@ -46,7 +46,7 @@ namespace melnetra.xamarin.ViewModels
 			this.preferences = preferences;
 			// The response starts with empty lists, so callers can enumerate Data safely when the
 			// network is absent.
-			var response = NewRespose();
+			var response = NewResponse();
 
 			if (NetworkDetect.HasNetworkState())
 			{
@@ -71,7 +71,7 @@ namespace melnetra.xamarin.ViewModels
 				}
 				catch (Exception ex)
 				{
-					response = NewRespose();
+					response = NewResponse();
 					capturedException = ExceptionDispatchInfo.Capture(ex);
 					response.MessageCode = ex.Message;
 				}
@@ -141,7 +141,7 @@ namespace melnetra.xamarin.ViewModels
 			return response;
 		}
 
-		private Response<FlowContentInfo> NewRespose()
+		private Response<FlowContentInfo> NewResponse()
 		{
 			var response = new Response<FlowContentInfo>();
 			response.Data = new FlowContentInfo();

@@ -71,7 +71,7 @@ namespace melnetra.xamarin.ViewModels
         public async Task<Response<List<FlowInfo>>> GetFlowDataList(IPreferences preferences)
         {
             this.preferences = preferences;
-            var response = NewRespose();
+            var response = NewResponse();
 
             if (NetworkDetect.HasNetworkState())
             {
@@ -94,7 +94,7 @@ namespace melnetra.xamarin.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    response = NewRespose();
+                    response = NewResponse();
                     capturedException = ExceptionDispatchInfo.Capture(ex);
                     response.MessageCode = ex.Message;
                 }
@@ -115,7 +115,7 @@ namespace melnetra.xamarin.ViewModels
             return response;
         }
 
-        private Response<List<FlowInfo>> NewRespose()
+        private Response<List<FlowInfo>> NewResponse()
         {
             return new Response<List<FlowInfo>>
             {

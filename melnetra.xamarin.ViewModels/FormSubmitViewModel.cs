@@ -53,7 +53,7 @@ namespace melnetra.xamarin.ViewModels
         public FormSubmitModel GetFormSubmitModel(string account, string authToken, FlowContentInfo flowContentInfo, bool isApprove, string command)
         {
             var formSubmitModel = new FormSubmitModel();
-            var appsigagree = GetUrl(flowContentInfo, isApprove);
+            var url = GetUrl(flowContentInfo, isApprove);
             formSubmitModel.Account = account;
             formSubmitModel.AuthToken = authToken;
             formSubmitModel.DbNum = flowContentInfo.DbNum;
@@ -62,7 +62,7 @@ namespace melnetra.xamarin.ViewModels
             formSubmitModel.Sender = account;
             formSubmitModel.Operation = isApprove == true ? "Confirmed" : "rejected";
             formSubmitModel.Command = command;
-            formSubmitModel.Url = appsigagree;
+            formSubmitModel.Url = url;
             formSubmitModel.ReceiptNo = flowContentInfo.FlowRowItems.Where(o => o.Name == "單據編號").Select(o => o.Value).FirstOrDefault();
             return formSubmitModel;
         }
@@ -89,7 +89,7 @@ namespace melnetra.xamarin.ViewModels
         public async Task<Response<string>> FormSubmit(IPreferences preferences)
         {
             this.preferences = preferences;
-            var response = NewRespose();
+            var response = NewResponse();
 
             if (NetworkDetect.HasNetworkState())
             {
@@ -120,7 +120,7 @@ namespace melnetra.xamarin.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    response = NewRespose();
+                    response = NewResponse();
                     capturedException = ExceptionDispatchInfo.Capture(ex);
                     response.MessageCode = ex.Message;
                 }
@@ -148,31 +148,30 @@ namespace melnetra.xamarin.ViewModels
         /// </summary>
         private string GetUrl(FlowContentInfo flowContentInfo, bool isApprove)
         {
-            var appsigagree = flowContentInfo.FlowRowItems.Where(o => o.Name == "appsignagree").Select(o => o.Value).FirstOrDefault();
-            var appsigng = flowContentInfo.FlowRowItems.Where(o => o.Name == "appsignng").Select(o => o.Value).FirstOrDefault();
-            string url = flowContentInfo.Proxy;
-            string url2 = appsigng;
+            var appsignagree = flowContentInfo.FlowRowItems.Where(o => o.Name == "appsignagree").Select(o => o.Value).FirstOrDefault();
+            var appsignng = flowContentInfo.FlowRowItems.Where(o => o.Name == "appsignng").Select(o => o.Value).FirstOrDefault();
+            string url = appsignng;
 
-            switch (url)
+            switch (flowContentInfo.Proxy)
             {
                 case "agentflow":
-                    if (isApprove == true) { url2 = appsigagree; }
+                    if (isApprove == true) { url = appsignagree; }
                     break;
                 case "notes":
-                    url2 = "http://mflow.example:8080/_NotesMobile/Replier.aspx";
+                    url = "http://mflow.example:8080/_NotesMobile/Replier.aspx";
                     break;
                 case "HR":
-                    url2 = "http://hr.example/Portal/MIS/MisReply.aspx";
+                    url = "http://hr.example/Portal/MIS/MisReply.aspx";
                     break;
                 case "FLOTA-1001":
-                    url2 = "http://webap02.example:8080/Purchase/replier.jsp";
+                    url = "http://webap02.example:8080/Purchase/replier.jsp";
                     break;
             }
 
-            return url2;
+            return url;
         }
 
-        private Response<string> NewRespose()
+        private Response<string> NewResponse()
         {
             return new Response<string>();
         }

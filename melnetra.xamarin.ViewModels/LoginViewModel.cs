@@ -46,15 +46,15 @@ namespace melnetra.xamarin.ViewModels
         {
             this.preferences = preferences;
 
-            var remeber = preferences.GetBoolean("Remember");
+            var remember = preferences.GetBoolean("Remember");
 
             // A null result means the flag was never saved, so the stored account and password are
             // only loaded after the first save and Remember keeps its default of false.
-            if (remeber != null)
+            if (remember != null)
             {
                 EncAcc = preferences.GetString("Account");
                 EncPwd = preferences.GetString("Pwd");
-                if (remeber.Value == true)
+                if (remember.Value == true)
                 {
                     Remember = true;
                 }

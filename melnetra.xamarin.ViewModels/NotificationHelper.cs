@@ -71,7 +71,7 @@ namespace melnetra.xamarin.ViewModels
             {
                 // The error response is built locally and never returned, so callers get no signal
                 // that registration failed.
-                response = NewRespose();
+                response = NewResponse();
                 response.MessageCode = ex.Message;
             }
         }
@@ -90,7 +90,7 @@ namespace melnetra.xamarin.ViewModels
             }
         }
 
-        Response<string> NewRespose()
+        Response<string> NewResponse()
         {
             return new Response<string>();
         }

@@ -71,8 +71,7 @@ namespace melnetra.xamarin.Droid.Access
             }
             catch (Exception ex)
             {
-                // Returns false on failure; the prefix text does not match this method's name.
-                ControlAccess.LogMessage("SaveIpToSharePreferences:" + ex.Message, typeMessage.EXCEPTION);
+                ControlAccess.LogMessage("SaveStringToSharePreferences:" + ex.Message, typeMessage.EXCEPTION);
                 return false;
             }
 
@@ -95,7 +94,7 @@ namespace melnetra.xamarin.Droid.Access
             }
             catch (Exception ex)
             {
-                ControlAccess.LogMessage("GetIpWithSharePreferences:" + ex.Message, typeMessage.EXCEPTION);
+                ControlAccess.LogMessage("GetStringWithSharePreferences:" + ex.Message, typeMessage.EXCEPTION);
                 return value;
             }
         }
@@ -111,7 +110,7 @@ namespace melnetra.xamarin.Droid.Access
         ///   取得SD卡根目錄位置
         /// </summary>
         /// <returns></returns>
-        public static string PathExternalSotrage()
+        public static string PathExternalStorage()
         {
             return Android.OS.Environment.ExternalStorageDirectory.AbsolutePath;
         }
@@ -306,7 +305,7 @@ namespace melnetra.xamarin.Droid.Access
                                 // updated in place by Id; otherwise a new version row is added.
                                 if (sqLiteVerId.Equals(versionLast[0])) //版本中已有紀錄時 => 更新版本紀錄時間。
                                 {
-                                    sqliteCmd = new SqliteCommand(SQLiteTable.UpdatetTableVersion, sqliteCon);
+                                    sqliteCmd = new SqliteCommand(SQLiteTable.UpdateTableVersion, sqliteCon);
                                     sqliteCmd.Parameters.Add(new SqliteParameter("@Value1", versionLast[0]));
                                     sqliteCmd.Parameters.Add(new SqliteParameter("@Value2", versionLast[1]));
                                     sqliteCmd.Parameters.Add(new SqliteParameter("@Value3", versionLast[2]));
@@ -750,7 +749,7 @@ namespace melnetra.xamarin.Droid.Access
         public const string DBName = "APP_MELNETRA.db"; // SQLite 資料庫名稱。
         public const string TableVersion = "APP_VERSION"; //版本表 名稱
         public static string InsertTableVersion = "INSERT INTO APP_VERSION(VER_ID, VER_NUM, UPDATE_TIME) VALUES(@Value1, @Value2, @Value3);";
-        public static string UpdatetTableVersion = "UPDATE APP_VERSION SET VER_ID = @Value1, VER_NUM = @Value2, UPDATE_TIME = @Value3 WHERE Id = @Id;";
+        public static string UpdateTableVersion = "UPDATE APP_VERSION SET VER_ID = @Value1, VER_NUM = @Value2, UPDATE_TIME = @Value3 WHERE Id = @Id;";
         public const string LanguageVerId = "Language"; //語系 - Version ID。
 
         public const string TableLanguage = "APP_LANGUAGE"; //語系表 名稱

@@ -20,7 +20,7 @@ namespace melnetra.xamarin.Droid.Common
     {
         private ImageView btnAgree;
         private ImageView btnReject;
-        private EditText editext;
+        private EditText editText;
         private bool isApprove;
         private FlowContentInfo flowContentInfo;
         private RelativeLayout myBtnAgree;
@@ -34,14 +34,14 @@ namespace melnetra.xamarin.Droid.Common
             this.context = context;
             isApprove = true;
 
-            var view = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
-            view.Inflate(Resource.Layout.FlowContentSubmit, this);
+            var inflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
+            inflater.Inflate(Resource.Layout.FlowContentSubmit, this);
 
             btnAgree = FindViewById<ImageView>(Resource.Id.btn_agree);
             btnReject = FindViewById<ImageView>(Resource.Id.btn_reject);
             myBtnAgree = FindViewById<RelativeLayout>(Resource.Id.myBtnAgree);
             myBtnReject = FindViewById<RelativeLayout>(Resource.Id.myBtnReject);
-            editext = FindViewById<EditText>(Resource.Id.edit_content);
+            editText = FindViewById<EditText>(Resource.Id.edit_content);
             this.flowContentInfo = flowContentInfo;
 
             SetAgree();
@@ -73,9 +73,9 @@ namespace melnetra.xamarin.Droid.Common
                     SetReject();
                 }
 
-                editext.Enabled = false;
-                editext.Text = command;
-                editext.Hint = string.Empty;
+                editText.Enabled = false;
+                editText.Text = command;
+                editText.Hint = string.Empty;
             }
         }
 
@@ -86,7 +86,7 @@ namespace melnetra.xamarin.Droid.Common
         public FormSubmitModel GetFormSubmitModel()
         {
             var formSubmitViewModel = new FormSubmitViewModel();
-            return formSubmitViewModel.GetFormSubmitModel(Util.Account, Util.AuthToken, flowContentInfo, isApprove, editext.Text);
+            return formSubmitViewModel.GetFormSubmitModel(Util.Account, Util.AuthToken, flowContentInfo, isApprove, editText.Text);
         }
 
         private void SetAgree()

@@ -38,8 +38,8 @@ namespace melnetra.xamarin.Droid.Common
 
         public CustomFlowSubmitProgress(Context context) : base(context)
         {
-            var view = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
-            view.Inflate(Resource.Layout.FlowSubmitProgress, this);
+            var inflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
+            inflater.Inflate(Resource.Layout.FlowSubmitProgress, this);
             Init();
         }
 

@@ -33,7 +33,7 @@ namespace melnetra.xamarin.Droid.Common
         {
             View view = inflater.Inflate(Resource.Layout.fragment_other, container, false);
             // 取得Data列表
-            List<GridData> gridData = GetDridData(MenuDatas);
+            List<GridData> gridData = GetGridData(MenuDatas);
 
             // 建立適配器
             ItemGridViewOtherAdapter gridViewAdapter = new ItemGridViewOtherAdapter(this, gridData);
@@ -56,7 +56,7 @@ namespace melnetra.xamarin.Droid.Common
             gridView.ItemClick += (sender, e) =>
             {
                 // The switch uses the adapter's item id rather than the position, so the ids must
-                // run 0 to 6 in the same order GetDridData adds the tiles.
+                // run 0 to 6 in the same order GetGridData adds the tiles.
                 var clickIndex = e.Parent.GetItemIdAtPosition(e.Position);
                 switch (clickIndex)
                 {
@@ -240,7 +240,7 @@ namespace melnetra.xamarin.Droid.Common
             return result;
         }
 
-        private List<GridData> GetDridData(List<MenuModel> MenuDatas)
+        private List<GridData> GetGridData(List<MenuModel> MenuDatas)
         {
             var datas = new List<GridData>();
             var data = new GridData();
