@@ -13,7 +13,7 @@ using static Evmetra.Xamarin.Core.NetWork;
 namespace melnetra.Tests
 {
     /// <summary>
-    /// Job 11: the Core.Droid library on the device stand-in, run in this process with its example
+    /// The Core.Droid library on the device stand-in, run in this process with its example
     /// activity (examples/CoreDroid).
     /// </summary>
     public class CoreDroidTests

@@ -4,7 +4,7 @@ using Xunit;
 namespace melnetra.Tests
 {
     /// <summary>
-    /// Jobs 5, 6 and 7: the pending list, a form with its details and progress, approve or reject.
+    /// The pending list, a form with its details and progress, approve or reject.
     /// </summary>
     public class FormTests
     {

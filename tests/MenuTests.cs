@@ -5,7 +5,7 @@ using Xunit;
 namespace melnetra.Tests
 {
     /// <summary>
-    /// Jobs 4, 8 and 9: the menu, the other-systems grid and push messages.
+    /// The menu, the other-systems grid and push messages.
     /// </summary>
     public class MenuTests
     {

@@ -6,7 +6,8 @@ using Xunit;
 namespace melnetra.Tests
 {
     /// <summary>
-    /// Jobs 1, 2, 3 and 10, driven through the device against the server.
+    /// Sign-in, remember me, languages and session expiry, driven through the device against the
+    /// server.
     /// </summary>
     public class SignInTests
     {
