@@ -132,7 +132,7 @@ namespace melnetra.xamarin.Droid.Controllers
 
             Util.DeviceToken = FirebaseInstanceId.Instance.Token;
             //紀錄這次啟動Firebase後推播服務的deviceToken是否有取到，然後將布林值存到Runtime的Util靜態屬性
-            Util.HasDeviceToken = !string.IsNullOrEmpty(Util.DeviceToken) ? true : false;
+            Util.HasDeviceToken = !string.IsNullOrEmpty(Util.DeviceToken);
             if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 // 透過這裡改變狀態欄、導航欄專體
@@ -202,9 +202,8 @@ namespace melnetra.xamarin.Droid.Controllers
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                Exception baseException = ex.GetBaseException();
             }
             return strResult;
         }
